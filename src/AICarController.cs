@@ -76,6 +76,7 @@ public class AICarController : MonoBehaviour
 			else
 			{
 				lastTarget = currentTarget;
+				pathNodeArray.GetChild(currentTarget).GetComponent<MeshRenderer>().material.color = Color.white;
 				currentTarget = 0;
 			}
 			
