@@ -29,6 +29,7 @@ public class AICarController : MonoBehaviour
     public float delay = 0.05f;
     
 	private float lastFliker;
+	private bool finished;
 	
 
 	void Start ()
@@ -126,7 +127,7 @@ public class AICarController : MonoBehaviour
 			// so crossing the line mid-lap adds nothing.
 			if (lastTarget == pathNodeArray.childCount - 1)
 			{
-				if (lap == stats.totalLaps)
+				if (lap == stats.totalLaps && !finished)
 				{
 					if (gameObject.tag == "Player")
 					{
@@ -141,6 +142,7 @@ public class AICarController : MonoBehaviour
 					stats.finishList[stats.currentPositionInList] = gameObject.tag;
 					
 					stats.currentPositionInList++;
+					finished = true;
 				}
 				
 				else if (lap < stats.totalLaps)

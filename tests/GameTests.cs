@@ -52,6 +52,8 @@ public class GameTests
 		car.lap = stats.totalLaps;
 		Time.timeSinceLevelLoad = 12;
 		car.OnTriggerEnter(line);
+		Time.timeSinceLevelLoad = 20;
+		car.OnTriggerEnter(line);
 		Assert.Equal(("Player", 12f, 3, true), (stats.finishList[stats.currentPositionInList - 1], stats.timeTaken, stats.gameState, car.carScript.isAI));
 	}
 
